@@ -6,6 +6,7 @@ using System.IO;
 using System.Configuration;
 using System.Net;
 using System.Net.Mail;
+using tw2pmr;
 
 namespace pomail
 {
