@@ -16,12 +16,14 @@ namespace Tests
         /// <summary>Runs body in a domain configured by exeName.config, with key/value pairs handed in; returns what body stored under "result".</summary>
         public static string Run(string exeName, CrossAppDomainDelegate body, params string[] data)
         {
-            var setup = new AppDomainSetup
-            {
-                ApplicationBase = Dir,
-                ConfigurationFile = Path.Combine(Dir, exeName + ".config"),
-            };
-            AppDomain domain = AppDomain.CreateDomain(exeName + "-test", null, setup);
+            return RunConfig(Path.Combine(Dir, exeName + ".config"), body, data);
+        }
+
+        /// <summary>As Run, with a config file of the test's own (see ConfigWith).</summary>
+        public static string RunConfig(string configFile, CrossAppDomainDelegate body, params string[] data)
+        {
+            var setup = new AppDomainSetup { ApplicationBase = Dir, ConfigurationFile = configFile };
+            AppDomain domain = AppDomain.CreateDomain(Path.GetFileName(configFile) + "-test", null, setup);
             try
             {
                 for (int i = 0; i + 1 < data.Length; i += 2)
@@ -35,6 +37,34 @@ namespace Tests
             {
                 AppDomain.Unload(domain);
             }
+        }
+
+        /// <summary>A copy of a program's config in a temporary file, with the given appSettings keys set to the values that follow them.</summary>
+        public static string ConfigWith(string exeName, params string[] settings)
+        {
+            var doc = System.Xml.Linq.XDocument.Load(Path.Combine(Dir, exeName + ".config"));
+            for (int i = 0; i + 1 < settings.Length; i += 2)
+            {
+                foreach (var add in doc.Root.Element("appSettings").Elements("add"))
+                {
+                    if ((string)add.Attribute("key") == settings[i])
+                    {
+                        add.SetAttributeValue("value", settings[i + 1]);
+                    }
+                }
+            }
+            string file = Path.GetTempFileName();
+            doc.Save(file);
+            return file;
+        }
+
+        public static int FreePort()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         public static string Get(string key) => (string)AppDomain.CurrentDomain.GetData(key);
