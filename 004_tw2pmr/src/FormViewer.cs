@@ -658,6 +658,7 @@ Properties.Resources.tw2pmr_u
 
               StreamReader reader = new StreamReader(webresponse.GetResponseStream());
               string json = reader.ReadToEnd();
+              webresponse.Close();
 
               if (statusType.type == StatusType.TwType.Search)
               {
