@@ -17,9 +17,6 @@ using Xunit;
 using S = tw2pmr::tw2pmr.Settings;
 using StatusType = tw2pmr::tw2pmr.StatusType;
 
-// Forms in two domains at once fail to open the X display under Mono, and XDG_DATA_HOME is process-wide.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests
 {
     /// <summary>tw2pmr: start, PIN sign-in, feeds and fetch, with the Twitter stand-in on a free loopback port.</summary>
