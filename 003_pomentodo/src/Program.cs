@@ -34,6 +34,11 @@ namespace pomentodo
             Application.SetCompatibleTextRenderingDefault(false);
             check_mark_on = System.Configuration.ConfigurationSettings.AppSettings["check_mark_on"];
             check_mark_off = System.Configuration.ConfigurationSettings.AppSettings["check_mark_off"];
+            if (args.Length == 0)
+            {
+                Application.Run(new FormMain());
+                return 0;
+            }
 
             string serverUri = SERVER_URI;
 			

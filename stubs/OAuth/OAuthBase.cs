@@ -1,4 +1,4 @@
-// Stand-in for the OAuth 1.0 helper class OAuth.OAuthBase that enupdate signs its requests with:
+// Stand-in for the OAuth 1.0 signing class OAuth.OAuthBase that enupdate signs its requests with:
 // only the PLAINTEXT signature that its callers ask for.
 using System;
 using System.Collections.Generic;
