@@ -69,15 +69,6 @@ namespace Tests
             Assert.False(Directory.Exists(Path.Combine(dir, "store")));
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         static object Call(object o, string name, params object[] args) =>
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
@@ -127,7 +118,7 @@ namespace Tests
         // A failed temporary-token request cancels the sign-in dialog.
         static void TokenRequestFails()
         {
-            var form = new FormEvernote { BaseUrl = "http://127.0.0.1:" + FreePort(), CallBack = "http://callback.example/enupdate" };
+            var form = new FormEvernote { BaseUrl = "http://127.0.0.1:" + ProgramDomain.FreePort(), CallBack = "http://callback.example/enupdate" };
             string hung = "";
             var timer = new System.Windows.Forms.Timer { Interval = 10000 };
             timer.Tick += (s, e) => { hung = "hung"; form.Close(); };
