@@ -521,6 +521,7 @@ namespace tw2pmr
                     StreamReader objStreamReader = new StreamReader(objStream);
                     
                     gotMessage = objStreamReader.ReadToEnd();
+                    objStreamReader.Close();
 
                     JArray statusList = JsonConvert.DeserializeObject<JArray>(gotMessage);
 
