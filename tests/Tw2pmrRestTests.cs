@@ -149,6 +149,7 @@ namespace Tests
                 using (var form = new FormSetting())
                 {
                     form.Show();
+                    F<ComboBox>(form, "comboBoxDriveSearch").Text = "/";  // the drive holding the output folder
                     string enupdate = F<TextBox>(form, "textBoxEnCommand").Text;
                     F<CheckBox>(form, "checkBoxEnEnabled").Checked = true;
                     Call(form, "buttonOk_Click");
@@ -208,7 +209,6 @@ namespace Tests
         {
             Configure();
             SignedIn();
-            S.Instance.outputDriveCalendar = "/";  // Main's drive of the current folder
             S.prefix = "[["; S.suffix = "]]";
             S.countPerGet = 2;  // pages back with max_id
             var shown = new List<string>();
@@ -223,6 +223,7 @@ namespace Tests
                 DateTime from = DateTime.Parse(ProgramDomain.Get("from"));
                 F<DateTimePicker>(form, "dateTimePickerDate").Value = from;
                 F<DateTimePicker>(form, "dateTimePickerTime").Value = from;
+                F<ComboBox>(form, "comboBoxDrive").Text = "/";
                 F<TextBox>(form, "textBoxFolder").Text = cal.TrimStart('/');
                 F<RadioButton>(form, "radioButtonCalUser").Checked = true;
                 F<TextBox>(form, "textBoxCalUser").Text = "taro";
