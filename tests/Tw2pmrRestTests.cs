@@ -21,12 +21,7 @@ using FormSetting = tw2pmr::tw2pmr.FormSetting;
 
 namespace Tests
 {
-    /// <summary>Forms in two domains at once fail to open the X display under Mono: the tw2pmr tests run alone.</summary>
-    [CollectionDefinition("tw2pmr", DisableParallelization = true)]
-    public class Tw2pmrCollection { }
-
     /// <summary>tw2pmr: upload to enupdate, calendar export, tray and device commands, viewer; Twitter stand-in on a free loopback port.</summary>
-    [Collection("tw2pmr")]
     public class Tw2pmrRestTests : IDisposable
     {
         static readonly string[] EnvNames = { "XDG_DATA_HOME", "EVERNOTE_STANDIN_DIR" };
@@ -149,6 +144,7 @@ namespace Tests
                 using (var form = new FormSetting())
                 {
                     form.Show();
+                    F<ComboBox>(form, "comboBoxDriveSearch").Text = "/";  // the drive holding the output folder
                     string enupdate = F<TextBox>(form, "textBoxEnCommand").Text;
                     F<CheckBox>(form, "checkBoxEnEnabled").Checked = true;
                     Call(form, "buttonOk_Click");
@@ -208,7 +204,6 @@ namespace Tests
         {
             Configure();
             SignedIn();
-            S.Instance.outputDriveCalendar = "/";  // Main's drive of the current folder
             S.prefix = "[["; S.suffix = "]]";
             S.countPerGet = 2;  // pages back with max_id
             var shown = new List<string>();
@@ -223,6 +218,7 @@ namespace Tests
                 DateTime from = DateTime.Parse(ProgramDomain.Get("from"));
                 F<DateTimePicker>(form, "dateTimePickerDate").Value = from;
                 F<DateTimePicker>(form, "dateTimePickerTime").Value = from;
+                F<ComboBox>(form, "comboBoxDrive").Text = "/";
                 F<TextBox>(form, "textBoxFolder").Text = cal.TrimStart('/');
                 F<RadioButton>(form, "radioButtonCalUser").Checked = true;
                 F<TextBox>(form, "textBoxCalUser").Text = "taro";
