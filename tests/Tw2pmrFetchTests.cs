@@ -20,109 +20,19 @@ using StatusType = tw2pmr::tw2pmr.StatusType;
 namespace Tests
 {
     /// <summary>tw2pmr: start, PIN sign-in, feeds and fetch, with the Twitter stand-in on a free loopback port.</summary>
-    public class Tw2pmrFetchTests : IDisposable
+    public class Tw2pmrFetchTests : Tw2pmrTestBase
     {
-        static readonly Encoding Sjis = Encoding.GetEncoding("Shift_JIS");
-        readonly string dir = Path.Combine(Path.GetTempPath(), "tw2pmr-" + Guid.NewGuid().ToString("N"));
-        readonly string prefix;
-        readonly StandIn standIn;
-
-        public Tw2pmrFetchTests()
+        public Tw2pmrFetchTests() : base(Post(11, "Mon Mar 04 01:10:00", "taro", "朝の pocket メモ"), Post(12, "Mon Mar 04 02:20:00", "alice", "RT @taro: 朝の pocket メモ"),
+            Post(13, "Tue Mar 05 03:30:00", "alice", "Pocket tip"), Post(14, "Tue Mar 05 04:40:00", "bob", "nothing"))
         {
-            Directory.CreateDirectory(dir);
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            prefix = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
-            port.Stop();
-            Posts(Post(11, "Mon Mar 04 01:10:00", "taro", "朝の pocket メモ"), Post(12, "Mon Mar 04 02:20:00", "alice", "RT @taro: 朝の pocket メモ"),
-                Post(13, "Tue Mar 05 03:30:00", "alice", "Pocket tip"), Post(14, "Tue Mar 05 04:40:00", "bob", "nothing"));
-            standIn = new StandIn(prefix, Path.Combine(dir, "posts.json"));
-            standIn.Start();
         }
-
-        public void Dispose()
-        {
-            standIn.Dispose();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
-        static string Post(int id, string at, string user, string text) =>
-            "{\"id\":" + id + ",\"created_at\":\"" + at + " +0000 2024\",\"lang\":\"ja\",\"text\":\"" + text + "\",\"user\":{\"name\":\"" + user.ToUpper() + "\",\"screen_name\":\"" + user + "\"}}";
-
-        void Posts(params string[] posts) =>
-            File.WriteAllText(Path.Combine(dir, "posts.json"), "{\"statuses\":[" + string.Join(",", posts) + "]}", Encoding.UTF8);
 
         static string Local(string at) => DateTime.ParseExact(at + " +0000 2024", "ddd MMM dd HH:mm:ss K yyyy", System.Globalization.CultureInfo.InvariantCulture).ToString("yyyy年MM月dd日 HH:mm");
 
-        string Run(CrossAppDomainDelegate body, params string[] data) =>
-            ProgramDomain.Run("tw2pmr.exe", body, new[] { "prefix", prefix, "dir", dir }.Concat(data).ToArray());
-
-        // ---- inside the program's domain ----
-
-        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        static void Call(object o, string handler) =>
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-
-        static string Dir => ProgramDomain.Get("dir");
-
         static string ConfigPath => (string)typeof(S).GetMethod("GetConfigPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-
-        /// <summary>Fills Settings from tw2pmr.exe.config as Program.Main does, the stand-in's address put in for 127.0.0.1:8090.</summary>
-        static void Configure()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Dir, "xdg"));
-            // Settings keep their files beside Application.LocalUserAppDataPath, which needs an entry
-            // assembly: the stand-in's Main, run without arguments, only prints its usage.
-            if (Assembly.GetEntryAssembly() == null) AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(ProgramDomain.Dir, "TwitterStandIn.exe"));
-            var a = ConfigurationManager.AppSettings;
-            Func<string, string> uri = k => a[k].Replace("http://127.0.0.1:8090/", ProgramDomain.Get("prefix"));
-            S.uriTimeline = uri("uri_timeline"); S.uriSearch = uri("uri_search"); S.uriLists = uri("uri_lists"); S.uri_cal_auth = uri("uri_cal_auth");
-            S.uriTwitter = uri("uri_twitter"); S.uriOauthRequest = uri("uri_oauth_request"); S.uriOauthAuthorize = uri("uri_oauth_authorize"); S.uriOauthAccess = uri("uri_oauth_access");
-            S.countPerGet = int.Parse(a["count_per_get"]); S.maxFileSize = int.Parse(a["max_file_size"]); S.useDisplayTime = a["use_display_time"] != "0";
-            S.separator = a["separator"]; S.statusUrl = a["status_url"]; S.fileTimeline = a["file_timeline"]; S.fileList = a["file_list"]; S.excludeRetweets = a["exclude_retweets"];
-            S.LoadFromXmlFile();
-            foreach (string key in a.AllKeys.Where(k => k.StartsWith("lang_code_")))
-            {
-                S.langList.Add(new tw2pmr::tw2pmr.CodeName { code = a[key], name = a["lang_name_" + key.Substring("lang_code_".Length)] });
-            }
-        }
-
-        /// <summary>Closes each message box (answering Yes where asked) and keeps its text.</summary>
-        static System.Windows.Forms.Timer Dialogs(List<string> shown) => ProgramDomain.CloseDialogs(f =>
-        {
-            shown.Add(F<string>(f, "msgbox_text"));
-            f.DialogResult = DialogResult.Yes;
-        });
 
         static StatusType Feed(StatusType.TwType type, string name, string key, bool url = true) =>
             new StatusType { type = type, name = name, searchKey = type == StatusType.TwType.Search ? key : "", userName = type == StatusType.TwType.User ? key : "", outputUrl = url };
-
-        static void SignedIn(params StatusType[] feeds)
-        {
-            var c = new tw2pmr::Cipher();
-            S.Instance.tokenValue = c.Encrypt("token");
-            S.Instance.tokenSecret = c.Encrypt("secret");
-            S.Instance.outputDriveSearch = "/";
-            S.Instance.outputFolderSearch = Path.Combine(Dir, "out").TrimStart('/');
-            S.Instance.statusType.AddRange(feeds);
-            S.Instance.viewerFontName = Control.DefaultFont.Name;  // as the settings dialog fills them
-            S.Instance.viewerFontSize = 9;
-        }
-
-        /// <summary>Runs one fetch (at start when start is set, else as the interval timer does) and waits for its end.</summary>
-        static void Fetch(Form viewer, bool start)
-        {
-            if (start) viewer.Show(); else Call(viewer, "timerUpdate_Tick");
-            var end = DateTime.Now.AddSeconds(30);
-            while (!F<System.Windows.Forms.Timer>(viewer, "timerUpdate").Enabled && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        static string Tab(Form viewer, string name) => F<TabControl>(viewer, "tabControlViewer").TabPages[name].Controls["richTextBox"].Text;
 
         static string Out(string file) => File.Exists(Path.Combine(Dir, "out", file)) ? File.ReadAllText(Path.Combine(Dir, "out", file), Sjis) : "(none)";
 

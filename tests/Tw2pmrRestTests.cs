@@ -22,53 +22,18 @@ using FormSetting = tw2pmr::tw2pmr.FormSetting;
 namespace Tests
 {
     /// <summary>tw2pmr: upload to enupdate, calendar export, tray and device commands, viewer; Twitter stand-in on a free loopback port.</summary>
-    public class Tw2pmrRestTests : IDisposable
+    public class Tw2pmrRestTests : Tw2pmrTestBase
     {
-        static readonly string[] EnvNames = { "XDG_DATA_HOME", "EVERNOTE_STANDIN_DIR" };
-        readonly string[] env = EnvNames.Select(Environment.GetEnvironmentVariable).ToArray();
-        readonly string dir = Path.Combine(Path.GetTempPath(), "tw2pmr-" + Guid.NewGuid().ToString("N"));
-        readonly string prefix = "http://127.0.0.1:" + ProgramDomain.FreePort() + "/";
-        readonly StandIn standIn;
-
-        public Tw2pmrRestTests()
+        public Tw2pmrRestTests() : base(Post(1, "Sun Mar 03 23:00:00", "taro", "old memo"), Post(2, "Mon Mar 04 01:10:00", "taro", "memo 1 日本"),
+            Post(3, "Mon Mar 04 05:00:00", "alice", "not mine"), Post(4, "Mon Mar 04 09:00:00", "taro", "memo 2"),
+            Post(5, "Tue Mar 05 03:30:00", "taro", "memo 3"))
         {
-            Directory.CreateDirectory(dir);
-            Posts(Post(1, "Sun Mar 03 23:00:00", "taro", "old memo"), Post(2, "Mon Mar 04 01:10:00", "taro", "memo 1 日本"),
-                Post(3, "Mon Mar 04 05:00:00", "alice", "not mine"), Post(4, "Mon Mar 04 09:00:00", "taro", "memo 2"),
-                Post(5, "Tue Mar 05 03:30:00", "taro", "memo 3"));
             // a command the tests run: it notes its arguments in ran.txt of its working folder and fails
             File.WriteAllText(Path.Combine(dir, "cmd.sh"), "#!/bin/sh\necho \"$@\" >> ran.txt\nexit 3\n");
             Process.Start("chmod", "+x " + Path.Combine(dir, "cmd.sh")).WaitForExit();
-            standIn = new StandIn(prefix, Path.Combine(dir, "posts.json"));
-            standIn.Start();
         }
-
-        public void Dispose()
-        {
-            standIn.Dispose();
-            for (int i = 0; i < EnvNames.Length; i++) Environment.SetEnvironmentVariable(EnvNames[i], env[i]);
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
-        static string Post(int id, string at, string user, string text) =>
-            "{\"id\":" + id + ",\"created_at\":\"" + at + " +0000 2024\",\"lang\":\"ja\",\"text\":\"" + text + "\",\"user\":{\"name\":\"" + user.ToUpper() + "\",\"screen_name\":\"" + user + "\"}}";
-
-        void Posts(params string[] posts) =>
-            File.WriteAllText(Path.Combine(dir, "posts.json"), "{\"statuses\":[" + string.Join(",", posts) + "]}", Encoding.UTF8);
 
         static DateTime Local(string at) => DateTime.ParseExact(at + " +0000 2024", "ddd MMM dd HH:mm:ss K yyyy", System.Globalization.CultureInfo.InvariantCulture);
-
-        string Run(CrossAppDomainDelegate body, params string[] data) =>
-            ProgramDomain.Run("tw2pmr.exe", body, new[] { "prefix", prefix, "dir", dir }.Concat(data).ToArray());
-
-        // ---- inside the program's domain ----
-
-        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
-        static void Call(object o, string handler, EventArgs e = null) =>
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
-
-        static string Dir => ProgramDomain.Get("dir");
 
         static string Script => Path.Combine(Dir, "cmd.sh");
 
@@ -76,67 +41,14 @@ namespace Tests
 
         static string SettingFile => (string)typeof(S).GetMethod("GetSettingPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
-        /// <summary>Fills Settings from tw2pmr.exe.config as Program.Main does (the stand-in's address for 127.0.0.1:8090), data folders in the test's folder.</summary>
-        static void Configure()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Dir, "xdg"));
-            Environment.SetEnvironmentVariable("EVERNOTE_STANDIN_DIR", Path.Combine(Dir, "store"));
-            // Application's paths need an entry assembly: the stand-in's Main, run without arguments, only prints its usage.
-            if (Assembly.GetEntryAssembly() == null) AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(ProgramDomain.Dir, "TwitterStandIn.exe"));
-            var a = ConfigurationManager.AppSettings;
-            Func<string, string> uri = k => a[k].Replace("http://127.0.0.1:8090/", ProgramDomain.Get("prefix"));
-            S.uri_cal_auth = uri("uri_cal_auth"); S.uriTwitter = uri("uri_twitter");
-            S.countPerGet = int.Parse(a["count_per_get"]); S.maxFileSize = int.Parse(a["max_file_size"]); S.useDisplayTime = a["use_display_time"] != "0";
-            S.prefix = a["prefix"]; S.suffix = a["suffix"]; S.separator = a["separator"]; S.statusUrl = a["status_url"];
-            S.Instance.intervalTimer = int.Parse(a["interval_timer"]);
-            S.LoadFromXmlFile();
-            if (string.IsNullOrEmpty(S.Instance.enCommand))
-            {
-                S.Instance.enCommand = Path.Combine(ProgramDomain.Dir, a["evernote_command"]);  // beside tw2pmr.exe
-                S.Instance.enOption = a["evernote_option"];
-            }
-        }
-
-        static void SignedIn(params StatusType[] feeds)
-        {
-            var c = new tw2pmr::Cipher();
-            S.Instance.tokenValue = c.Encrypt("token");
-            S.Instance.tokenSecret = c.Encrypt("secret");
-            S.Instance.outputDriveSearch = "/";
-            S.Instance.outputFolderSearch = Path.Combine(Dir, "out").TrimStart('/');
-            S.Instance.statusType.AddRange(feeds);
-        }
-
-        /// <summary>Closes each message box (answering Yes where asked) and keeps its text.</summary>
-        static System.Windows.Forms.Timer Dialogs(List<string> shown) => ProgramDomain.CloseDialogs(f =>
-        {
-            shown.Add(F<string>(f, "msgbox_text"));
-            f.DialogResult = DialogResult.Yes;
-        });
-
-        static bool Until(Func<bool> done)
-        {
-            for (var end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(20)) Application.DoEvents();
-            return done();
-        }
-
-        /// <summary>Runs one fetch (at start, or as the interval timer does) and waits for its end.</summary>
-        static void Fetch(Form viewer, bool start)
-        {
-            if (start) viewer.Show(); else Call(viewer, "timerUpdate_Tick");
-            Until(() => F<System.Windows.Forms.Timer>(viewer, "timerUpdate").Enabled);
-        }
-
-        static string Tab(Form viewer, string name) => F<TabControl>(viewer, "tabControlViewer").TabPages[name].Controls["richTextBox"].Text;
-
         // ---- upload ----
 
         static void Upload()
         {
             Configure();
             S.maxFileSize = 30;  // one post per file: the first file rolls over
-            S.Instance.viewerFontSize = 14;
             SignedIn(new StatusType { type = StatusType.TwType.User, name = "taro", userName = "taro", outputUrl = false });
+            S.Instance.viewerFontSize = 14;
             var shown = new List<string>();
             string login;
             using (Dialogs(shown))
