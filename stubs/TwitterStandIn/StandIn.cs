@@ -68,7 +68,6 @@ namespace TwitterStandIn
                 string raw = context.Request.RawUrl;
                 Dictionary<string, string> query = ParseForm(raw.Contains("?") ? raw.Substring(raw.IndexOf('?') + 1) : "");
                 Dictionary<string, string> oauth = ParseAuthorization(context.Request.Headers["Authorization"]);
-                Match statusPage = Regex.Match(path, "^/([^/]+)/status/([0-9]+)$");
                 if (path == "/oauth/request_token" && context.Request.HttpMethod == "POST")
                 {
                     string token = NewKey(), secret = NewKey(), pin = random.Next(1000000, 9999999).ToString();
@@ -110,14 +109,6 @@ namespace TwitterStandIn
                         type = "application/x-www-form-urlencoded";
                         body = "oauth_token=" + access + "&oauth_token_secret=" + secret + "&screen_name=standin";
                     }
-                }
-                else if (statusPage.Success)
-                {
-                    JToken post = Posts(null).FirstOrDefault(p => (string)p["id"] == statusPage.Groups[2].Value);
-                    status = post == null ? 404 : 200;
-                    type = "text/html; charset=utf-8";
-                    body = post == null ? "<html><body>Not found.</body></html>"
-                        : "<html><body><p>@" + WebUtility.HtmlEncode((string)post["user"]["screen_name"]) + "</p><p>" + WebUtility.HtmlEncode((string)post["text"]) + "</p></body></html>";
                 }
                 else if (string.IsNullOrEmpty(Get(oauth, "oauth_token")))
                 {
@@ -196,9 +187,8 @@ namespace TwitterStandIn
             return reply.ToString(Formatting.None);
         }
 
-        IEnumerable<JToken> Posts(JObject file)
+        static IEnumerable<JToken> Posts(JObject file)
         {
-            file = file ?? JObject.Parse(File.ReadAllText(postsPath, Encoding.UTF8));
             return file["statuses"] ?? new JArray();
         }
 
