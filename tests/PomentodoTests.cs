@@ -28,8 +28,16 @@ namespace Tests
 
         static XElement Note(XElement store) => store.Element("Notes").Elements("Note").Single();
 
+        // under a zone with summer time, whose offset in July differs from that of 1970
         [Fact]
         public void NoteMadeFromFileThenFollowsNewerFile()
+        {
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+            try { NoteFollowsNewerFile(); } finally { Environment.SetEnvironmentVariable("TZ", zone); }
+        }
+
+        static void NoteFollowsNewerFile()
         {
             string dir = MonoProcess.NewDir();
             string file = NewFile(dir, "□牛乳\r\n■電話 & FAX\r\nメモ\r\n");
@@ -44,8 +52,8 @@ namespace Tests
                 + "<p><en-todo checked=\"true\" />電話 &amp; FAX</p>\n<p>メモ</p>\n</span></en-note>", note.Element("Content").Value);
 
             File.WriteAllText(file, "■牛乳\r\n□卵\r\n", Sjis);
-            DateTime edited = new DateTime(DateTime.Now.Year + 1, 1, 2, 3, 4, 5);
-            File.SetLastWriteTime(file, edited);
+            DateTime edited = new DateTime(DateTime.Now.Year + 1, 7, 2, 3, 4, 5, DateTimeKind.Utc);
+            File.SetLastWriteTimeUtc(file, edited);
             output = Pomentodo(dir, "/s", file, "/u", "me", "/p", "pw", "/n", "work").output;
             Assert.Contains("ファイルの方が新しい", output);
             note = Note(MonoProcess.Store(dir, "www.evernote.com"));
@@ -91,7 +99,7 @@ namespace Tests
 
         static object Field(Form form, string name) => typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
-        // Main without arguments opens the window; the file is listed with its marks, a click toggles one, 実行 syncs, 終了 quits.
+        // Main without arguments opens the window; the file is listed with its marks, a click toggles one in the file, 実行 syncs and lists the file again, 終了 quits.
         static void Window()
         {
             string listed = "";
@@ -105,8 +113,16 @@ namespace Tests
                 var list = (ListBox)Field(form, "listBoxTodo");
                 listed = string.Join(",", list.Items.Cast<string>());
                 list.SelectedIndex = 0;
-                listed += "|" + string.Join(",", list.Items.Cast<string>());
+                listed += "|" + string.Join(",", list.Items.Cast<string>()) + "|" + string.Join(",", File.ReadAllLines(ProgramDomain.Get("file"), Sjis));
                 ((Button)Field(form, "buttonOk")).PerformClick();
+                // the note changes in the service: 電話 unchecked, a later time; 実行 again lists the note's marks
+                string path = MonoProcess.StorePath(ProgramDomain.Get("dir"), "sandbox.evernote.com");
+                XElement store = XElement.Load(path), note = Note(store);
+                note.Element("Content").Value = note.Element("Content").Value.Replace("\"true\" />電話", "\"false\" />電話");
+                note.Element("Updated").Value = DateTimeOffset.Now.AddHours(1).ToUnixTimeMilliseconds().ToString();
+                store.Save(path);
+                ((Button)Field(form, "buttonOk")).PerformClick();
+                listed += "|" + string.Join(",", list.Items.Cast<string>());
                 ((Button)Field(form, "buttonCancel")).PerformClick();
             };
             timer.Start();
@@ -119,10 +135,11 @@ namespace Tests
         {
             string dir = MonoProcess.NewDir();
             Environment.SetEnvironmentVariable("EVERNOTE_STANDIN_DIR", Path.Combine(dir, "store"));
-            string file = NewFile(dir, "□牛乳\r\n■電話\r\nメモ\r\n");
-            Assert.Equal("0|□牛乳,■電話,メモ|■牛乳,■電話,メモ", ProgramDomain.Run("pomentodo.exe", Window, "file", file));
+            string file = NewFile(dir, "□牛乳\r\n■電話\r\nA & B <c>\r\n");
+            Assert.Equal("0|□牛乳,■電話,A & B <c>|■牛乳,■電話,A & B <c>|■牛乳,■電話,A & B <c>|■牛乳,□電話,A & B <c>", ProgramDomain.Run("pomentodo.exe", Window, "file", file, "dir", dir));
             XElement note = Note(MonoProcess.Store(dir, "sandbox.evernote.com"));
-            Assert.Contains("<span style=\"font-size: medium;\"><p><en-todo checked=\"false\" />牛乳</p>", note.Element("Content").Value);
+            Assert.EndsWith("<span style=\"font-size: medium;\"><p><en-todo checked=\"true\" />牛乳</p>\n"
+                + "<p><en-todo checked=\"false\" />電話</p>\n<p>A &amp; B &lt;c&gt;</p>\n</span></en-note>", note.Element("Content").Value);
         }
     }
 }

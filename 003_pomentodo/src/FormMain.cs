@@ -255,10 +255,12 @@ namespace pomentodo
 				if(line.Substring(0, 1) == Program.check_mark_off){
 					listBoxTodo.Items[idx] = Program.check_mark_on + line.Substring(1);
 					_todoList[idx].Checked = true;
+					Program.writeFile(textBoxFile.Text, _todoList, DateTime.Now);
 				}else
 					if(line.Substring(0, 1) == Program.check_mark_on){
 						listBoxTodo.Items[idx] = Program.check_mark_off + line.Substring(1);
 						_todoList[idx].Checked = false;
+						Program.writeFile(textBoxFile.Text, _todoList, DateTime.Now);
 					}
 				listBoxTodo.SelectionMode = SelectionMode.One;
 							
@@ -284,6 +286,7 @@ namespace pomentodo
 			string fontSize = "medium";
 			
 			Program.syncTodo(serverUri, fileName, notebookName, "", userName, password, tagList, fontSize);
+			showData(fileName);
 		}
 	}
 }

@@ -211,7 +211,7 @@ namespace pomentodo
                                     isExist = true;
                                     
                                     TimeSpan rcv=TimeSpan.FromMilliseconds(match.Updated);
-                                    DateTime srvTime=new DateTime(1970, 1, 1).ToLocalTime().AddMilliseconds(rcv.TotalMilliseconds);
+                                    DateTime srvTime=new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(rcv.TotalMilliseconds).ToLocalTime();
                                     
                                     DateTime updateTime = new DateTime(srvTime.Year, srvTime.Month, srvTime.Day,
 			                                                               srvTime.Hour, srvTime.Minute, srvTime.Second, 0);
@@ -306,23 +306,23 @@ namespace pomentodo
 						
 						if(str.Length == 0){
 							ent.Type = pomentodo.todo.ItemType.TextOnly;
-							ent.Text = HttpUtility.HtmlEncode(str);
+							ent.Text = str;
 						}else					
 							if (str.Length >= check_mark_off.Length && 
 							    str.Substring(0, check_mark_off.Length).CompareTo(check_mark_off) == 0)
 							{
 								ent.Checked = false;
-								ent.Text = HttpUtility.HtmlEncode(str.Substring(check_mark_off.Length));
+								ent.Text = str.Substring(check_mark_off.Length);
 							}
 							else
 	                            if (str.Length >= check_mark_on.Length && str.Substring(0, check_mark_on.Length).CompareTo(check_mark_on) == 0)
 							{
 								ent.Checked = true;
-								ent.Text = HttpUtility.HtmlEncode(str.Substring(check_mark_on.Length));
+								ent.Text = str.Substring(check_mark_on.Length);
 							}else
 							{
 								ent.Type = pomentodo.todo.ItemType.TextOnly;
-								ent.Text = HttpUtility.HtmlEncode(str);
+								ent.Text = str;
 							}
 						todo.Add(ent);
 					}
@@ -381,11 +381,11 @@ namespace pomentodo
 				if( todoSon.Type == todo.ItemType.CheckBox ){
 					note.Content +=  String.Format(TODO_FORMAT,
                                                     todoSon.Checked.ToString().ToLower(),
-                                                    todoSon.Text);
+                                                    HttpUtility.HtmlEncode(todoSon.Text));
 				}
 				else{
 					note.Content +=  String.Format(TEXT_FORMAT,
-                                                    todoSon.Text);
+                                                    HttpUtility.HtmlEncode(todoSon.Text));
 				}	
 			}		
 			note.Content += contentSpanFooter;
