@@ -200,6 +200,58 @@ namespace Tests
             Assert.Equal(p11 + p13 + p15 + p16 + "|" + alice + "|pocket,16 alice,13", r[1]);
         }
 
+        /// <summary>Runs open, which shows a dialog of type T, and does act in it once it is up.</summary>
+        static void InDialog<T>(Action open, Action<T> act) where T : Form
+        {
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (form == null) return;
+                    timer.Stop();
+                    act(form);
+                };
+                timer.Start();
+                open();
+            }
+        }
+
+        static void SettingsThenFetch()
+        {
+            Configure();
+            SignedIn(Feed(StatusType.TwType.Search, "pocket", "pocket"));
+            S.SaveToXmlFile();  // as 設定's OK left it
+            using (var viewer = new tw2pmr::tw2pmr.FormViewer())
+            {
+                Fetch(viewer, true);
+                InDialog<tw2pmr::tw2pmr.FormSetting>(() => Call(viewer, "buttonSetting_Click"), f => Call(f, "buttonCancel_Click"));
+                Fetch(viewer, false);
+                string cancelled = Out("pocket.txt");
+                // 編集: a new keyword for the feed, its file name kept; OK fetches at once
+                InDialog<tw2pmr::tw2pmr.FormSetting>(() => Call(viewer, "buttonSetting_Click"), f =>
+                {
+                    F<ListBox>(f, "ListBoxStatus").SelectedIndex = 0;
+                    InDialog<tw2pmr::tw2pmr.FormType>(() => Call(f, "buttonEdit_Click"), t =>
+                    {
+                        F<TextBox>(t, "textBoxKeyword").Text = "朝";
+                        Call(t, "buttonApply_Click");
+                    });
+                    Call(f, "buttonOk_Click");
+                });
+                Until(() => F<System.Windows.Forms.Timer>(viewer, "timerUpdate").Enabled);
+                ProgramDomain.Set("result", cancelled + "|" + Out("pocket.txt") + "|" + LastIds);
+            }
+        }
+
+        [Fact]
+        public void SettingsCancelKeepsTheLastIdsAndOkFetchesFromAFeedsReset()
+        {
+            string p11 = "◆ " + Local("Mon Mar 04 01:10:00") + " taro (TARO) http://127.0.0.1:8090/taro/status/11\r\n朝の pocket メモ\r\n\r\n";
+            string p13 = "◆ " + Local("Tue Mar 05 03:30:00") + " alice (ALICE) http://127.0.0.1:8090/alice/status/13\r\nPocket tip\r\n\r\n";
+            Assert.Equal(p11 + p13 + "|" + p11 + p13 + p11 + "|pocket,11", Run(SettingsThenFetch));
+        }
+
         static void FetchRollover()
         {
             Configure();

@@ -151,6 +151,9 @@ namespace Tests
         [Fact]
         public void ExportWritesDailyFilesOnceAndRefusesWhatIsMissing()
         {
+            // with two posts a page, 2002 is the post just below the first page
+            Posts(Post(2001, "Sun Mar 03 23:00:00", "taro", "old memo"), Post(2002, "Mon Mar 04 01:10:00", "taro", "memo 1 日本"),
+                Post(2003, "Mon Mar 04 09:00:00", "taro", "memo 2"), Post(2004, "Tue Mar 05 03:30:00", "taro", "memo 3"));
             var posts = new (DateTime at, string text)[] { (Local("Mon Mar 04 01:10:00"), "memo 1 日本"), (Local("Mon Mar 04 09:00:00"), "memo 2"), (Local("Tue Mar 05 03:30:00"), "memo 3") };
             string n = Environment.NewLine;
             string daily = string.Concat(posts.GroupBy(p => p.at.Date).Select(g => "/" + g.Key.ToString("yyyyMM") + "/" + g.Key.ToString("yyyyMMdd") + ".txt=[[" + n

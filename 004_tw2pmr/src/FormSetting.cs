@@ -487,12 +487,12 @@ namespace tw2pmr
                         paramsList.Add(new Parameter("count", Settings.countPerGet.ToString()));
 
                         // max_id stays 0 on the first pass, so the first page starts from the
-                        // newest post. Later passes send one less than the stored value: after
-                        // keeping a post with id 1000, max_id holds 999 and the next request sends
-                        // 998.
+                        // newest post. Later passes send the stored value, which max_id includes:
+                        // after keeping a post with id 1000, max_id holds 999 and the next request
+                        // sends 999.
                         if (max_id > 1)
                         {
-                            paramsList.Add(new Parameter("max_id", (max_id - 1).ToString()));
+                            paramsList.Add(new Parameter("max_id", max_id.ToString()));
                         }
 
                         // The user name comes from the text box regardless of which radio button
@@ -802,6 +802,7 @@ namespace tw2pmr
             try
 			{
 				Settings.SaveToXmlFile();
+				Settings.SaveToLastIdFile();
                 this.DialogResult = DialogResult.OK;
 			}
 			catch(Exception ex)
@@ -821,6 +822,7 @@ namespace tw2pmr
 			// Reloading discards changes already made to Settings.Instance by the list, token,
 			// auth and font handlers.
 			Settings.LoadFromXmlFile();
+			Settings.LoadFromLastIdFile();
             this.DialogResult = DialogResult.Cancel;
             this.Close();
 		}
