@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 
 // Forms in two domains at once fail to open the X display under Mono, and XDG_DATA_HOME is process-wide.

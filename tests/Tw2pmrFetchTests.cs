@@ -1,18 +1,14 @@
 extern alias tw2pmr;
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
-using TwitterStandIn;
 using Xunit;
 using S = tw2pmr::tw2pmr.Settings;
 using StatusType = tw2pmr::tw2pmr.StatusType;

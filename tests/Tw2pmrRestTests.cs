@@ -1,18 +1,14 @@
 extern alias tw2pmr;
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using TwitterStandIn;
 using Xunit;
 using S = tw2pmr::tw2pmr.Settings;
 using StatusType = tw2pmr::tw2pmr.StatusType;
