@@ -35,7 +35,7 @@ namespace Tests
             string dir = MonoProcess.NewDir();
             string file = Path.Combine(dir, "memo.txt");
             File.WriteAllText(file, "a<b\r\n日本語\r\n", Encoding.GetEncoding("Shift_JIS"));
-            var (code, output) = Enupdate(dir, "/s", file, "/n", "work", "/t", "memo", "/f", "5", "/todo", "buy milk");
+            var (code, output) = Enupdate(dir, "/s", file, "/n", "work", "/t", "memo", "/f", "5", "/todo", "buy milk", "/todo", "eggs & ham");
             Assert.Equal((0, "complete"), (code, output.Trim()));
 
             XElement store = MonoProcess.Store(dir, Host);
@@ -45,7 +45,7 @@ namespace Tests
             Assert.Equal((string)notebook.Element("Guid"), (string)note.Element("NotebookGuid"));
             Assert.Equal("memo.txt", (string)note.Element("Title"));
             Assert.Equal("memo", (string)note.Element("TagNames").Element("string"));
-            Assert.EndsWith("<en-note><span style=\"font-size: large;\"><p><en-todo/>buy milk</p></span>"
+            Assert.EndsWith("<en-note><span style=\"font-size: large;\"><p><en-todo/>buy milk</p></span><span style=\"font-size: large;\"><p><en-todo/>eggs &amp; ham</p></span>"
                 + "<p><span style=\"font-size: large;\">a&lt;b<br/>日本語<br/></span></p></en-note>", (string)note.Element("Content"));
             Assert.True(Math.Abs(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - (long)note.Element("Updated")) < 60000);
 

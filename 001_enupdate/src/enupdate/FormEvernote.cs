@@ -258,17 +258,19 @@ namespace enupdate
             }catch(Exception x) {
                 String msg = x.Message;
                 msg.ToString();
+                // passed on, so the dialog ends as Cancel when no token was stored
+                throw;
             }
         }
 
         //-------------------------------
         private String GetConfigPath() {
-            String path = Application.StartupPath;
+            String path = Application.StartupPath + Path.DirectorySeparatorChar;
             try {
                 // LocalUserAppDataPath ends with the product version folder; cutting at that
                 // version leaves the per-product folder with its trailing separator, so
                 // "setting.config" can be appended directly. If the version is not found,
-                // Substring throws and the startup folder is used.
+                // Substring throws and the startup folder, with a separator added, is used.
                 int i = Application.LocalUserAppDataPath.IndexOf(Application.ProductVersion);
                 path = Application.LocalUserAppDataPath.Substring(0, i);
             }catch(Exception x) {
@@ -280,9 +282,8 @@ namespace enupdate
 
         //-------------------------------
         private String GetSettingPath() {
-            // The path has no separator added, so GetConfigPath must return a folder ending in a
-            // separator; the startup-folder fallback does not, which yields a file name beside
-            // that folder.
+            // The path has no separator added, so GetConfigPath returns a folder ending in a
+            // separator.
             return GetConfigPath() + "setting.config";
         }
 	}

@@ -339,7 +339,7 @@ namespace enupdate
                 foreach (String value in todoList)
                 {
                     note.Content += spanHeader;
-                    note.Content += string.Format(TODO_FORMAT, value);
+                    note.Content += string.Format(TODO_FORMAT, HttpUtility.HtmlEncode(value));
                     note.Content += spanFooter;
                 }
             }
@@ -369,7 +369,7 @@ namespace enupdate
             //テキスト読み込み
             try
             {
-                using (FileStream fileStream = new FileStream(fileName, FileMode.Open))
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     StreamReader sr;
                     sr = new StreamReader(fileStream, Encoding.GetEncoding("Shift_JIS"));
@@ -382,9 +382,9 @@ namespace enupdate
                     fileStream.Close();
                 }
             }
-            catch
+            catch (Exception exp)
             {
-                throw new FileLoadException("file read error");
+                throw new FileLoadException("file read error: " + exp.Message, exp);
             }
 
             return bodyContent;
@@ -392,7 +392,7 @@ namespace enupdate
 
         static private string GetConfigPath()
         {
-            string path = System.Windows.Forms.Application.StartupPath;
+            string path = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar;
 
             try
             {
