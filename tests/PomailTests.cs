@@ -2,6 +2,7 @@ extern alias pomail;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -93,6 +94,12 @@ namespace Tests
                 }
             });
             Click(form, ProgramDomain.Get("click"));
+            if (ProgramDomain.Get("again") != null)
+            {
+                // the body typed anew after the send, and sent again
+                ((TextBox)Field(form, "textBoxBody")).Text = ProgramDomain.Get("again");
+                Click(form, "buttonOK_Click");
+            }
             timer.Stop();
             ProgramDomain.Set("result", dialogs + State(form));
         }
@@ -123,19 +130,22 @@ namespace Tests
             string file = MemoFile();
             var server = new SmtpServer();
             string config = ProgramDomain.ConfigWith("pomail.exe", "smtp_port", server.Port.ToString());
-            string result = ProgramDomain.RunConfig(config, ClickAndCloseDialogs, "file", file, "click", "buttonOK_Click");
+            string result = ProgramDomain.RunConfig(config, ClickAndCloseDialogs, "file", file, "click", "buttonOK_Click", "again", "typed anew");
             string mail = server.Stop();
 
-            Assert.Equal("終了;" + file + "|memo@localhost|||False", result);
+            Assert.Equal("終了;終了;" + file + "|memo@localhost|||False", result);
             string subject = Convert.ToBase64String(Encoding.GetEncoding("iso-2022-jp").GetBytes("件名です"));
             Assert.Contains("Subject: =?iso-2022-jp?B?" + subject + "?=", mail);
             Assert.Contains("To: memo@localhost", mail);
             Assert.Contains("hello body", mail);
+            Assert.Contains("typed anew", mail);
             Assert.Equal(0, new FileInfo(file).Length);
-            string[] backups = Directory.GetFiles(Path.GetDirectoryName(file), "memo_*.txt");
-            Assert.Single(backups);
+            // the second send, in the same minute, gets a numbered backup beside the first
+            string[] backups = Directory.GetFiles(Path.GetDirectoryName(file), "memo_*.txt").OrderBy(f => f.Length).ThenBy(f => f).ToArray();
+            Assert.Equal(2, backups.Length);
             Assert.Matches(@"memo_\d{12}\.txt$", backups[0]);
             Assert.Equal("件名です\r\nhello body\r\n", File.ReadAllText(backups[0], Sjis));
+            Assert.Equal(0, new FileInfo(backups[1]).Length);
         }
 
         [Fact]

@@ -275,10 +275,14 @@ namespace pomail
                     string file = Path.GetFileNameWithoutExtension(textBoxFile.Text);
                     DateTime dt = DateTime.Now;
                     // The stamp has minute resolution, e.g. 9:05 gives hour "09" and minute "05".
-                    // A second send within the same minute targets an existing backup name, and
-                    // File.Move then throws.
+                    // A second send within the same minute gets a number after the stamp, e.g.
+                    // "_200901020905_1", so no backup is overwritten.
                     string tmstamp = "_" + string.Format("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute);
                     string backup_file = Path.Combine(dir, file + tmstamp + ".txt");
+                    for (int n = 1; File.Exists(backup_file); n++)
+                    {
+                        backup_file = Path.Combine(dir, file + tmstamp + "_" + n + ".txt");
+                    }
                     FileStream f;
                     // The file is moved and an empty file is recreated at the same path, so the
                     // original path still exists but holds no text.
@@ -337,6 +341,7 @@ namespace pomail
                         DialogResult ret = f.ShowDialog();
                         if (ret == DialogResult.Cancel)
                         {
+                            f.Dispose();
                             return 1;
                         }
                         ;
