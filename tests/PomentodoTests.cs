@@ -75,12 +75,12 @@ namespace Tests
             XElement note = Note(store);
             DateTime changed = new DateTime(DateTime.Now.Year + 1, 1, 2, 3, 4, 5);
             note.Element("Content").Value = note.Element("Content").Value.Substring(0, note.Element("Content").Value.IndexOf("<en-note>"))
-                + "<en-note><p><en-todo checked=\"true\" />牛乳</p>\n<p><en-todo checked=\"false\" />卵 &lt;2&gt;</p>\n<p>メモ</p>\n</en-note>";
+                + "<en-note><p><en-todo checked=\"true\" />牛乳</p>\n<p><en-todo checked=\"false\" />卵 &lt;2&gt;</p>\n<p>メモ</p>\n<p>&#160;&#160;字下げ</p>\n<p>&#160;</p>\n</en-note>";
             note.Element("Updated").Value = new DateTimeOffset(changed).ToUnixTimeMilliseconds().ToString();
             store.Save(MonoProcess.StorePath(dir, "www.evernote.com"));
 
             Assert.Contains("Evernoteの方が新しい", Pomentodo(dir, "/s", file, "/u", "me", "/p", "pw").output);
-            Assert.Equal(new[] { "■牛乳", "□卵 <2>", "メモ" }, File.ReadAllLines(file, Sjis));
+            Assert.Equal(new[] { "■牛乳", "□卵 <2>", "メモ", "  字下げ", "" }, File.ReadAllLines(file, Sjis));
             Assert.Equal(changed, File.GetLastWriteTime(file));
         }
 

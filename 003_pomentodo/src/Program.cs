@@ -145,8 +145,6 @@ namespace pomentodo
 			
 			List<todo> todoList;
 
-			todoList = readFile(fileName);
-			
             if (string.IsNullOrEmpty(title))
             {
                 title = Path.GetFileName(fileName);
@@ -166,6 +164,8 @@ namespace pomentodo
                                                     fileWriteTime.Hour, fileWriteTime.Minute, fileWriteTime.Second, 0);
             try
             {
+				// inside the try, so a file that cannot be read ends in its message, not a crash
+				todoList = readFile(fileName);
 
 				EvernoteSharp.StoreFactory factory = new EvernoteSharp.StoreFactory(
                     new Uri(serverUri),
@@ -296,7 +296,7 @@ namespace pomentodo
 			
 			try
 			{
-				using (var fs = new FileStream(fileName, FileMode.Open))
+				using (var fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 				{
 					var sr = new System.IO.StreamReader(fs, Encoding.GetEncoding("Shift_JIS"));
 					var str = "";
@@ -439,8 +439,9 @@ namespace pomentodo
     							ent = new todo();
     							ent.Type = todo.ItemType.TextOnly;	
                             }
-							if(r.Value[0] != 160){
-									ent.Text += r.Value;
+							// a lone no-break space is an empty line; leading ones (an indent) become spaces
+							if(r.Value != "\u00a0"){
+									ent.Text += r.Value.Replace('\u00a0', ' ');
 							}
 							contents += r.Value;
 						break;
