@@ -145,6 +145,19 @@ namespace Tests
                 apply("radioButtonSearch", ft => { F<TextBox>(ft, "textBoxKeyword").Text = "x"; F<TextBox>(ft, "textBoxKeywordFile").Text = "pocket2"; });
                 apply("radioButtonList", ft => { F<TextBox>(ft, "textBoxListUser").Text = "taro"; F<TextBox>(ft, "textBoxListId").Text = "friends"; });
                 apply("radioButtonUser", ft => F<TextBox>(ft, "textBoxUserName").Text = "alice");
+                // 編集 of a stored feed to a name in use, refused, then キャンセル: the stored feed is as it was
+                StatusType stored = Feed(StatusType.TwType.User, "alice", "alice");
+                S.Instance.statusType.Add(stored);
+                shown.Clear();
+                using (var ft = new tw2pmr::tw2pmr.FormType(stored))
+                {
+                    ft.Show();
+                    F<RadioButton>(ft, "radioButtonSearch").Checked = true;
+                    F<TextBox>(ft, "textBoxKeyword").Text = "pocket";
+                    Call(ft, "buttonApply_Click");
+                    Call(ft, "buttonCancel_Click");
+                    results.Add(ft.DialogResult + ":" + stored.type + ":" + stored.name + ":" + stored.searchKey + ":" + string.Join("/", shown));
+                }
             }
             ProgramDomain.Set("result", string.Join("\n", results));
         }
@@ -162,6 +175,7 @@ namespace Tests
                 "OK:pocket2::類似のファイル名があります。 出力ファイルが壊れる可能性があります。 続行してよろしいですか?",
                 "OK:list@taro/friends::",
                 "OK:alice::",
+                "Cancel:User:alice::重複する名前があります。",
             }, Run(FeedTypes).Split('\n'));
         }
 
@@ -236,7 +250,20 @@ namespace Tests
                     Call(f, "buttonOk_Click");
                 });
                 Until(() => F<System.Windows.Forms.Timer>(viewer, "timerUpdate").Enabled);
-                ProgramDomain.Set("result", cancelled + "|" + Out("pocket.txt") + "|" + LastIds);
+                string edited = cancelled + "|" + Out("pocket.txt") + "|" + LastIds;
+                // OK while a fetch is still uploading a new post: that fetch alone ends with 最終取得
+                string uploaded = Path.Combine(Dir, "uploaded");
+                File.WriteAllText(Path.Combine(Dir, "slow.sh"), "#!/bin/sh\nsleep 2\necho \"$@\" >> uploaded\n");
+                Process.Start("chmod", "+x " + Path.Combine(Dir, "slow.sh")).WaitForExit();
+                S.Instance.enEnabled = true; S.Instance.enCommand = Path.Combine(Dir, "slow.sh"); S.Instance.enNotebook = "tw";
+                File.WriteAllText(ProgramDomain.Get("posts"), ProgramDomain.Get("more"), Encoding.UTF8);
+                int before = Regex.Matches(Tab(viewer, "pocket"), "最終取得").Count;
+                Call(viewer, "timerUpdate_Tick");
+                InDialog<tw2pmr::tw2pmr.FormSetting>(() => Call(viewer, "buttonSetting_Click"), f => Call(f, "buttonOk_Click"));
+                Until(() => File.Exists(uploaded));
+                Until(() => F<System.Windows.Forms.Timer>(viewer, "timerUpdate").Enabled);
+                for (var end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(20)) Application.DoEvents();
+                ProgramDomain.Set("result", edited + "|" + (Regex.Matches(Tab(viewer, "pocket"), "最終取得").Count - before) + "|" + File.ReadAllLines(uploaded).Length);
             }
         }
 
@@ -245,7 +272,8 @@ namespace Tests
         {
             string p11 = "◆ " + Local("Mon Mar 04 01:10:00") + " taro (TARO) http://127.0.0.1:8090/taro/status/11\r\n朝の pocket メモ\r\n\r\n";
             string p13 = "◆ " + Local("Tue Mar 05 03:30:00") + " alice (ALICE) http://127.0.0.1:8090/alice/status/13\r\nPocket tip\r\n\r\n";
-            Assert.Equal(p11 + p13 + "|" + p11 + p13 + p11 + "|pocket,11", Run(SettingsThenFetch));
+            string more = File.ReadAllText(Path.Combine(dir, "posts.json")).Replace("]}", "," + Post(15, "Wed Mar 06 05:00:00", "taro", "朝の追記") + "]}");
+            Assert.Equal(p11 + p13 + "|" + p11 + p13 + p11 + "|pocket,11|1|1", Run(SettingsThenFetch, "posts", Path.Combine(dir, "posts.json"), "more", more));
         }
 
         static void FetchRollover()

@@ -65,6 +65,9 @@ namespace Tests
                     F<TextBox>(form, "textBoxEnTag").Text = "pomera";
                     F<ComboBox>(form, "comboBoxEnFontSize").SelectedIndex = 3;
                     F<ComboBox>(form, "comboBoxEncoding").SelectedIndex = 1;  // UTF8
+                    F<TextBox>(form, "textBoxInterval").Text = "3分";
+                    Call(form, "buttonOk_Click");
+                    F<TextBox>(form, "textBoxInterval").Text = "3";
                     Call(form, "buttonOk_Click");
                 }
                 S.Instance = null;
@@ -92,7 +95,7 @@ namespace Tests
             string more = File.ReadAllText(Path.Combine(dir, "posts.json")).Replace("]}", "," + Post(9, "Wed Mar 06 01:00:00", "taro", "memo 4") + "]}");
             string[] r = Run(Upload, "more", more).Split('\n');
             string files = "taro.txt,taro1.txt,taro2.txt,taro3.txt";
-            Assert.Equal("エラー: Evernote認証失敗|/debug /a|Evernoteノートブックがありません。|True|14|" + files + "|True", r[0]);
+            Assert.Equal("エラー: Evernote認証失敗|/debug /a|Evernoteノートブックがありません。,更新間隔がありません。|True|14|" + files + "|True", r[0]);
             // enupdate's options: the sandbox host's store of the Evernote stand-in
             XElement store = XElement.Load(Path.Combine(dir, "store", "sandbox.evernote.com", "store.xml"));
             var notes = store.Element("Notes").Elements("Note").ToDictionary(n => (string)n.Element("Title"));

@@ -272,7 +272,7 @@ namespace tw2pmr
 
                 // excommand
                 listViewExCommand.Items.Clear();
-                if (Settings.Instance.deviceArrivalCommandList != null)
+                if (Settings.Instance.exCommandList != null)
                 {
                     // Each row shows the display name, and the command and option joined by a
                     // space.
@@ -730,8 +730,9 @@ namespace tw2pmr
         /// </summary>
 		private void buttonOk_Click(object sender, System.EventArgs e)
 		{
-            // Only emptiness is checked here; int.Parse below throws for non-numeric text.
-            if (string.IsNullOrEmpty(this.textBoxInterval.Text))
+            // An empty or non-numeric interval is refused.
+            int interval;
+            if (!int.TryParse(this.textBoxInterval.Text, out interval))
             {
                 MessageBox.Show("更新間隔がありません。", "エラー", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -774,7 +775,7 @@ namespace tw2pmr
             Settings.Instance.exDisplay = this.textBoxExDisplay.Text;
             Settings.Instance.exCommand = this.textBoxExCommand.Text;
 
-            Settings.Instance.intervalTimer = int.Parse(this.textBoxInterval.Text);
+            Settings.Instance.intervalTimer = interval;
 
             Settings.Instance.enEnabled = this.checkBoxEnEnabled.Checked;
             Settings.Instance.enCommand = this.textBoxEnCommand.Text;

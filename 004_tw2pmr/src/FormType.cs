@@ -8,6 +8,8 @@ namespace tw2pmr
     public partial class FormType : Form
     {
         public StatusType Setting;
+        // The caller's entry; Setting is a copy of it, so キャンセル leaves it as it was.
+        private StatusType stored;
         public bool IsAdd;
         private string oldName;
         private string oldKeyword;
@@ -16,7 +18,8 @@ namespace tw2pmr
         public FormType(StatusType param)
         {
             InitializeComponent();
-            Setting = param;
+            stored = param;
+            Setting = param.Clone();
             oldName = Setting.name;
             oldKeyword = Setting.searchKey;
             oldUserName = Setting.userName;
@@ -222,6 +225,8 @@ namespace tw2pmr
                 // The list name is built from the list user and list id. For example, user "u" and
                 // list "x" give fileList + "@u/x".
                 Setting.name = Settings.fileList + "@" + Setting.listUser + "/" + Setting.listId;
+                // As with search and user, the marker is cleared when the list itself changed.
+                if (oldName.CompareTo(Setting.name) != 0) Setting.lastId = 0;
                 
             }
             else if (radioButtonSearch.Checked)
@@ -241,7 +246,7 @@ namespace tw2pmr
                 if (string.IsNullOrEmpty(Setting.name)) {
                     // With no file name given, the keyword is used after replacing characters that
                     // are invalid in Windows file names. For example, "a/b:c" becomes "a_b_c".
-                    Setting.name = Regex.Replace(Setting.searchKey, "[/:*?\"<>|]", "_");
+                    Setting.name = Regex.Replace(Setting.searchKey, "[/:*?\"<>|\\\\]", "_");
                 }
                 // The read marker is cleared only when the keyword really changed. Editing only
                 // the file name, language or repost option keeps the position.
@@ -271,11 +276,11 @@ namespace tw2pmr
                 if (oldUserName.CompareTo(Setting.userName) != 0) Setting.lastId = 0;
             }
             // The clash check runs after Setting.name has been rebuilt for the chosen type, so it
-            // compares the new name. Entries equal to Setting itself are skipped, so an edited
-            // entry never clashes with its own stored copy.
+            // compares the new name. The caller's entry itself is skipped, so an edited entry
+            // never clashes with its own stored copy.
             foreach (StatusType st in Settings.Instance.statusType)
             {
-                if (!st.Equals(Setting))
+                if (!st.Equals(stored))
                 {
                     // An exact match is refused outright. A prefix match in either direction, e.g.
                     // "abc" against "abcd", only asks for confirmation, because the output file
@@ -312,8 +317,7 @@ namespace tw2pmr
         }
         private void buttonUnreadReset_Click(object sender, EventArgs e)
         {
-            // This clears only the in-memory marker, and Setting is the caller's object.
-            // Cancelling afterwards does not undo the reset.
+            // This clears only the marker of Setting, the copy; キャンセル afterwards drops the reset.
             Setting.lastId = 0;
             labelLastId.Text = "なし";
         }

@@ -474,9 +474,10 @@ Properties.Resources.tw2pmr_u
         MessageBox.Show("既読ポインタを取得出来ませんでした。\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
 
-      // A fetch starts at once only when the timer is not running. execSave stops the timer, and
-      // the fetch thread restarts it when it finishes.
-      if (!timerUpdate.Enabled)
+      // A fetch starts at once only when the timer is not running and no fetch is under way (the
+      // tray icon turns while one runs). execSave stops the timer, and the fetch thread restarts it
+      // when it finishes.
+      if (!timerUpdate.Enabled && !timerIcon.Enabled)
       {
         execSave();
       }
@@ -670,7 +671,7 @@ Properties.Resources.tw2pmr_u
               {
                   statuses = JsonConvert.DeserializeObject<JArray>(json);
               }
-              if (statuses.Count == 0)
+              if (statuses != null && statuses.Count == 0)
               {
               }
             }
@@ -802,16 +803,16 @@ Properties.Resources.tw2pmr_u
             // a new file. A single record larger than the limit is still written whole.
             if (fileData.Length + saveStream.Length > Settings.maxFileSize * 2)
             {
-              // The full file is closed before it is uploaded. Then the tab is cleared and the
-              // next numbered file is opened.
+              // The full file is closed and the tab is cleared before the file is uploaded, so an
+              // upload error stays in the tab. Then the next numbered file is opened.
               saveStream.Close();
+              this.Invoke(setTextClear, statusType.name);
               string errMessage = "";
               if (!updateEn(tmpPath, statusType.name, ref errMessage))
               {
                 isUploaded = true;
                 this.Invoke(setText, errMessage, statusType.name);
               }
-              this.Invoke(setTextClear, statusType.name);
               saveName = GetSequenceFileName(currentFolder, typeName, true);
 
               tmpPath = Path.Combine(currentFolder, saveName);
@@ -1136,7 +1137,8 @@ Properties.Resources.tw2pmr_u
       {
         IntPtr type = m.WParam;
         DBT dbt = (DBT)type.ToInt32();
-        if (dbt == DBT.DBT_DEVICEARRIVAL)
+        // Only a volume (its header's device type, at offset 4) carries a unit mask.
+        if (dbt == DBT.DBT_DEVICEARRIVAL && Marshal.ReadInt32(m.LParam, 4) == (int)DBT_DEVTP.DBT_DEVTYP_VOLUME)
         {
           string label = "";
           // The letter starts one below 'A' so that the first loop pass lands on 'A' for bit 0.

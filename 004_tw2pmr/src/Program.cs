@@ -69,12 +69,12 @@ namespace tw2pmr
             if (string.IsNullOrEmpty(Settings.Instance.outputDriveCalendar))
             {
                 Settings.Instance.outputDriveCalendar =
-                     Environment.CurrentDirectory.Split(new char[] { '\\' })[0] + ":\\";
+                     Environment.CurrentDirectory.Split(new char[] { '\\' })[0] + "\\";
             }
             if (string.IsNullOrEmpty(Settings.Instance.outputDriveSearch))
             {
                 Settings.Instance.outputDriveSearch =
-                     Environment.CurrentDirectory.Split(new char[] { '\\' })[0] + ":\\";
+                     Environment.CurrentDirectory.Split(new char[] { '\\' })[0] + "\\";
             }
 
             if (!string.IsNullOrEmpty(Settings.Instance.watchDrive) &&

@@ -89,7 +89,7 @@ namespace tw2pmr
 
         private static string GetConfigPath()
         {
-            string configPath = Application.StartupPath;            // 実行ファイルのパス(exeのあるフォルダ)
+            string configPath = Application.StartupPath + Path.DirectorySeparatorChar;            // 実行ファイルのパス(exeのあるフォルダ)
             try
             {
                 // ユーザーのアプリケーションデータのフォルダと同じ場所に置く
@@ -142,12 +142,14 @@ namespace tw2pmr
                 string settingPath = GetSettingPath();
                 string filepath = Path.GetFullPath(settingPath);
 
-                FileStream fs = new FileStream(settingPath, FileMode.Open, FileAccess.Read);
-                System.Xml.Serialization.XmlSerializer xmlserializer =
-                    new System.Xml.Serialization.XmlSerializer(typeof(Settings));
-                object obj = xmlserializer.Deserialize(fs);
-                fs.Close();
-                Instance = (Settings)obj;
+                using (FileStream fs = new FileStream(settingPath, FileMode.Open, FileAccess.Read))
+                {
+                    System.Xml.Serialization.XmlSerializer xmlserializer =
+                        new System.Xml.Serialization.XmlSerializer(typeof(Settings));
+                    object obj = xmlserializer.Deserialize(fs);
+                    fs.Close();
+                    Instance = (Settings)obj;
+                }
             }
             catch
             {
@@ -464,6 +466,11 @@ namespace tw2pmr
         public bool outputUrl = true;
         [XmlIgnore]
         public ulong lastId;
+
+        public StatusType Clone()
+        {
+            return (StatusType)MemberwiseClone();
+        }
     }
     #endregion
 
