@@ -253,9 +253,7 @@ namespace Tests
                 string edited = cancelled + "|" + Out("pocket.txt") + "|" + LastIds;
                 // OK while a fetch is still uploading a new post: that fetch alone ends with 最終取得
                 string uploaded = Path.Combine(Dir, "uploaded");
-                File.WriteAllText(Path.Combine(Dir, "slow.sh"), "#!/bin/sh\nsleep 2\necho \"$@\" >> uploaded\n");
-                Process.Start("chmod", "+x " + Path.Combine(Dir, "slow.sh")).WaitForExit();
-                S.Instance.enEnabled = true; S.Instance.enCommand = Path.Combine(Dir, "slow.sh"); S.Instance.enNotebook = "tw";
+                S.Instance.enEnabled = true; S.Instance.enCommand = ShellScript(Path.Combine(Dir, "slow.sh"), "sleep 2\necho \"$@\" >> uploaded\n"); S.Instance.enNotebook = "tw";
                 File.WriteAllText(ProgramDomain.Get("posts"), ProgramDomain.Get("more"), Encoding.UTF8);
                 int before = Regex.Matches(Tab(viewer, "pocket"), "最終取得").Count;
                 Call(viewer, "timerUpdate_Tick");

@@ -1,7 +1,6 @@
 extern alias tw2pmr;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -25,8 +24,7 @@ namespace Tests
             Post(5, "Tue Mar 05 03:30:00", "taro", "memo 3"))
         {
             // a command the tests run: it notes its arguments in ran.txt of its working folder and fails
-            File.WriteAllText(Path.Combine(dir, "cmd.sh"), "#!/bin/sh\necho \"$@\" >> ran.txt\nexit 3\n");
-            Process.Start("chmod", "+x " + Path.Combine(dir, "cmd.sh")).WaitForExit();
+            ShellScript(Path.Combine(dir, "cmd.sh"), "echo \"$@\" >> ran.txt\nexit 3\n");
         }
 
         static DateTime Local(string at) => DateTime.ParseExact(at + " +0000 2024", "ddd MMM dd HH:mm:ss K yyyy", System.Globalization.CultureInfo.InvariantCulture);

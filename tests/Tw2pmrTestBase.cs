@@ -39,6 +39,14 @@ namespace Tests
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
+        /// <summary>Writes a shell script that tw2pmr can run as a command and returns its path.</summary>
+        protected static string ShellScript(string path, string text)
+        {
+            File.WriteAllText(path, "#!/bin/sh\n" + text);
+            System.Diagnostics.Process.Start("chmod", "+x " + path).WaitForExit();
+            return path;
+        }
+
         protected static string Post(int id, string at, string user, string text) =>
             "{\"id\":" + id + ",\"created_at\":\"" + at + " +0000 2024\",\"lang\":\"ja\",\"text\":\"" + text + "\",\"user\":{\"name\":\"" + user.ToUpper() + "\",\"screen_name\":\"" + user + "\"}}";
 
